@@ -212,7 +212,7 @@ namespace bellaRel
             if (Player.Character.isInVehicle(veh_CurVehicle) && Game.isKeyPressed(refuelKey) && !isRefueling)
             {
                 // Amount of cash subtracted from player //
-                amountCost = 100 - fuelAmount * 3;
+                amountCost = (100 - fuelAmount) * 3;
                 if (Player.Money >= amountCost)
                 {
                     Player.Money -= (int)amountCost;
