@@ -145,15 +145,24 @@ namespace FuelMod.Tests
 
         #region Refuel
 
+        // IN A VEHICLE BY HOVE'S SECOND NOZZLE, 50 IN THE TANK, THIS CASH AND THE REFUEL KEY HELD //
+        private Fuel ReadyToRefuel(string settings, int money)
+        {
+            Fuel fuel = Start(settings);
+            Enter();
+            character.Position = HoveNozzle2;
+            Game.LocalPlayer.Money = money;
+            fuel.fuelAmount = 50;
+            Game.HeldKeys.Add(Keys.L);
+            Game.ShownText.Clear();
+            return fuel;
+        }
+
         [Fact]
         public void RefuelTakesThePriceOnceAndFillsTheTankToExactly100()
         {
-            Fuel fuel = Start("[Values]\nFuelSpeed=15\nRemoveSpeed=0\n");
-            Vehicle vehicle = Enter();
-            character.Position = HoveNozzle2;
-            Game.LocalPlayer.Money = 1000;
-            fuel.fuelAmount = 50;
-            Game.HeldKeys.Add(Keys.L);
+            Fuel fuel = ReadyToRefuel("[Values]\nFuelSpeed=15\nRemoveSpeed=0\n", 1000);
+            Vehicle vehicle = character.CurrentVehicle;
 
             fuel.DoTick();
 
@@ -180,13 +189,8 @@ namespace FuelMod.Tests
         [Fact]
         public void RefuelWithTooLittleCashOrOnFootTakesNothing()
         {
-            Fuel fuel = Start("[Values]\nRemoveSpeed=0\n");
-            Vehicle vehicle = Enter();
-            character.Position = HoveNozzle2;
-            Game.LocalPlayer.Money = 149;
-            fuel.fuelAmount = 50;
-            Game.HeldKeys.Add(Keys.L);
-            Game.ShownText.Clear();
+            Fuel fuel = ReadyToRefuel("[Values]\nRemoveSpeed=0\n", 149);
+            Vehicle vehicle = character.CurrentVehicle;
 
             fuel.DoTick();
 
