@@ -44,10 +44,10 @@ namespace ScriptHost
                             Game.LocalPlayer.Money = int.Parse(words[1]);
                             break;
                         case "press":
-                            Game.HeldKeys.Add((Keys)Enum.Parse(typeof(Keys), words[1], true));
+                            Game.HeldKeys.Add(Key(words[1]));
                             break;
                         case "release":
-                            Game.HeldKeys.Remove((Keys)Enum.Parse(typeof(Keys), words[1], true));
+                            Game.HeldKeys.Remove(Key(words[1]));
                             break;
                         case "tick":
                             for (int count = words.Length > 1 ? int.Parse(words[1]) : 1; count > 0; count--)
@@ -76,6 +76,11 @@ namespace ScriptHost
         private static float Number(string word)
         {
             return float.Parse(word, CultureInfo.InvariantCulture);
+        }
+
+        private static Keys Key(string word)
+        {
+            return (Keys)Enum.Parse(typeof(Keys), word, true);
         }
 
         // ONE LINE AFTER EACH TICK: TANK, CASH, ENGINE, CONTROL, STATIONS AND ANY TEXT SHOWN //

@@ -113,14 +113,13 @@ namespace GTA
     public class Graphics
     {
         public Bitmap Screen = new Bitmap(1280, 720);
+        private System.Drawing.Graphics screen;
 
         // A NEW FRAME STARTS BLACK //
         public Graphics()
         {
-            using (System.Drawing.Graphics screen = System.Drawing.Graphics.FromImage(Screen))
-            {
-                screen.Clear(Color.Black);
-            }
+            screen = System.Drawing.Graphics.FromImage(Screen);
+            screen.Clear(Color.Black);
         }
 
         // THE RADAR SITS IN THE LOWER LEFT, FAR ENOUGH IN FOR THE FUEL GAUGE LEFT OF IT //
@@ -131,21 +130,15 @@ namespace GTA
 
         public void DrawRectangle(RectangleF rectangle, Color color)
         {
-            using (System.Drawing.Graphics screen = System.Drawing.Graphics.FromImage(Screen))
+            // A NEGATIVE WIDTH OR HEIGHT REACHES LEFT OR UP FROM THE CORNER //
             using (SolidBrush brush = new SolidBrush(color))
-            {
-                // A NEGATIVE WIDTH OR HEIGHT REACHES LEFT OR UP FROM THE CORNER //
                 screen.FillRectangle(brush, Math.Min(rectangle.Left, rectangle.Right), Math.Min(rectangle.Top, rectangle.Bottom), Math.Abs(rectangle.Width), Math.Abs(rectangle.Height));
-            }
         }
 
         public void DrawLine(PointF from, PointF to, float width, Color color)
         {
-            using (System.Drawing.Graphics screen = System.Drawing.Graphics.FromImage(Screen))
             using (Pen pen = new Pen(color, width))
-            {
                 screen.DrawLine(pen, from, to);
-            }
         }
     }
 }
