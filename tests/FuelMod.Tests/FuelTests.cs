@@ -99,6 +99,18 @@ namespace FuelMod.Tests
 
             Assert.Equal(0, fuel.fuelAmount);
             Assert.False(vehicle.EngineRunning);
+
+            // A DRY TANK STAYS DRY UNTIL THE PLAYER GETS OUT AND IN AGAIN //
+            fuel.DoTick();
+
+            Assert.Equal(0, fuel.fuelAmount);
+
+            character.CurrentVehicle = null;
+            fuel.DoTick();
+            Enter();
+            fuel.DoTick();
+
+            Assert.InRange(fuel.fuelAmount, 24.5f, 93.5f);
         }
 
         #endregion

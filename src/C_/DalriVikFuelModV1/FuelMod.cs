@@ -20,6 +20,7 @@ namespace bellaRel
         public bool canRefuel;
 
         private bool isRefueling;
+        private bool isOutOfFuel;
 
         #region Station Variables
 
@@ -185,8 +186,8 @@ namespace bellaRel
 
         public void GenerateFuel()
         {
-            // Generate fuel if 0 and the player is in the vehicle //
-            if (Player.Character.isInVehicle() && fuelAmount <= 0)
+            // Generate fuel if 0 and the player is in the vehicle, unless the tank ran dry //
+            if (Player.Character.isInVehicle() && fuelAmount <= 0 && !isOutOfFuel)
             {
                 fuelAmount = Rand(25, 95);
             }
@@ -195,6 +196,7 @@ namespace bellaRel
             if (!Player.Character.isInVehicle())
             {
                 fuelAmount = 0;
+                isOutOfFuel = false;
             }
         }
 
@@ -1038,6 +1040,7 @@ namespace bellaRel
                 if (fuelAmount <= 0)
                 {
                     fuelAmount = 0;
+                    isOutOfFuel = true;
                     veh_CurVehicle.EngineRunning = false;
                 }
             }
