@@ -136,11 +136,10 @@ namespace bellaRel
 
         public int Rand(int Min, int Max)
         {
-            Random Rand = new Random();
-            return Rand.Next(Min, Max);
+            return new Random().Next(Min, Max);
         }
 
-        public GTA.Light CreateLight(Vector3 lightPosition, System.Drawing.Color lightColor, float lightIntensity, float lightRange)
+        public Light CreateLight(Vector3 lightPosition, Color lightColor, float lightIntensity, float lightRange)
         {
             Light result = new Light();
             result.Position = lightPosition;
@@ -151,7 +150,7 @@ namespace bellaRel
             return result;
         }
 
-        public GTA.Blip CreateBlip(Vector3 blipPosition, BlipColor blipColor, BlipIcon blipIcon, BlipDisplay blipDisplay, string blipName)
+        public Blip CreateBlip(Vector3 blipPosition, BlipColor blipColor, BlipIcon blipIcon, BlipDisplay blipDisplay, string blipName)
         {
             Blip result = Blip.AddBlip(blipPosition);
             result.Color = blipColor;
